@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 
 
-public class MainController : MonoBehaviour
+public partial class MainController : MonoBehaviour
 {
     /// <summary>
     /// These strings are PlayerPrefs keys, so renaming one loses progress already saved under it.
@@ -99,6 +99,11 @@ public class MainController : MonoBehaviour
             if (levelCompleted == true)
             {
                 PlayerPrefs.SetInt(unlockedLevelNo, PlayerPrefs.GetInt(unlockedLevelNo) + 1);
+                // Capped at the 15 levels, so the menu never unlocks more buttons than it has.
+                if (PlayerPrefs.GetInt(unlockedLevelNo) >= 15)
+                {
+                    PlayerPrefs.SetInt(unlockedLevelNo, 15);
+                }
                 Debug.Log(PlayerPrefs.GetInt(unlockedLevelNo));
 
                 levelCompleted = false;
