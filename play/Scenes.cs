@@ -24,7 +24,11 @@ static class Scenes
 	{
 		var go = new GameObject(name);
 		if (tag != null) go.tag = tag;
-		if (parent != null) go.transform.parent = parent.transform;
+		if (parent != null)
+		{
+			go.transform.parent = parent.transform;
+			go.transform.localPosition = Vector3.zero;
+		}
 		go.SetActive(active);
 		return go;
 	}
@@ -163,6 +167,7 @@ static class Scenes
 		mc.addsGameObject = Ads();
 		mc.fireExtinguishedAudioGameObject = Audio("fireExtinguishedAudio");
 		Audio("backgroundMusic");
+		At(O("Rock", null, true, "Hurdle"), -40, 0, 40).AddComponent<Collider>();
 		GameObject canvas = O("Canvas");
 		GameObject hud = O("hud", canvas);
 		mc.levelTimerText = C<Text>("levelTimerText", hud);
@@ -250,6 +255,7 @@ static class Scenes
 	{
 		MainController mc = null;
 		GameObject canvas = LevelScene<MainController>(15, () => Levels<LevelC, Fire, parkingpoint>(15, (level, i) => { }), c => (mc = c).GamePlayButtonClick);
+		mc.RataUsPanel = Panel("RataUsPanel", canvas, mc.GamePlayButtonClick, "raterate", "rateclose");
 		GameObject truck = Vehicle("Truck", null);
 		var health = truck.AddComponent<MainTruckController>();
 		health.mainController = mc.gameObject;
@@ -289,7 +295,6 @@ static class Scenes
 		GameObject boatPrefab = Boat("BoatPrefab", spawn);
 		Engine.Prefab(boatPrefab);
 		Boat("Boat", spawn).GetComponent<BoatScripts>().boatToInstanciate = boatPrefab;
-		At(O("Rock", null, true, "Hurdle"), -40, 0, 40).AddComponent<Collider>();
 		O("ITSSpawnerChild").AddComponent<ITSSpawnerChild>();
 		GameObject reset = O("ForcedReset");
 		reset.AddComponent<GUITexture>();
