@@ -21,6 +21,7 @@ static class Play
 	public static void Do(params string[] commands)
 	{
 		foreach (string command in commands) Host.Execute(command);
+		Xunit.Assert.DoesNotContain("Exception", Output.ToString());
 	}
 
 	public static GameObject Find(string path) { return Host.Find(path); }
