@@ -156,12 +156,9 @@ static class Scenes
 		return slots;
 	}
 
-	/// <summary>The level controller's object, its panels, texts, buttons and level prefabs, shared by every city.</summary>
-	static GameObject LevelScene<TController>(int count, Func<GameObject[]> levels, Func<TController, Action<Button>> handler) where TController : Component, new()
+	/// <summary>The level controller's panels, texts, buttons, audio and level prefabs, and the traffic managers, shared by every city.</summary>
+	static GameObject LevelScene(dynamic mc, GameObject[] levels, Action<Button> click)
 	{
-		GameObject controller = O("MainController", null, true, "mainController");
-		dynamic mc = controller.AddComponent<TController>();
-		Action<Button> click = handler((TController)mc);
 		O("TrafficManager", null, true, "TrafficManager").AddComponent<TSTrafficSpawner>();
 		O("ITSManager", null, true, "ITSManager");
 		mc.addsGameObject = Ads();
@@ -184,10 +181,10 @@ static class Scenes
 		mc.CoinsText = C<Text>("CoinsText", complete);
 		mc.levelFailedPanel = Panel("levelFailedPanel", canvas, click, "restart", "mainmenu");
 		mc.loadingPanel = O("loadingPanel", canvas, false);
-		mc.Levels = levels();
-		var names = new string[count];
-		var timers = new float[count];
-		for (int i = 0; i < count; i++)
+		mc.Levels = levels;
+		var names = new string[levels.Length];
+		var timers = new float[levels.Length];
+		for (int i = 0; i < levels.Length; i++)
 		{
 			names[i] = "Mission " + (i + 1) + ": put out the fire" + (i % 2 == 1 ? " and park at the marked point" : "");
 			timers[i] = 60 + 10 * i;
@@ -253,8 +250,8 @@ static class Scenes
 
 	static void CartoonCity()
 	{
-		MainController mc = null;
-		GameObject canvas = LevelScene<MainController>(15, () => Levels<LevelC, Fire, parkingpoint>(15, (level, i) => { }), c => (mc = c).GamePlayButtonClick);
+		var mc = O("MainController", null, true, "mainController").AddComponent<MainController>();
+		GameObject canvas = LevelScene(mc, Levels<LevelC, Fire, parkingpoint>(15, (level, i) => { }), mc.GamePlayButtonClick);
 		mc.RataUsPanel = Panel("RataUsPanel", canvas, mc.GamePlayButtonClick, "raterate", "rateclose");
 		GameObject truck = Vehicle("Truck", null);
 		var health = truck.AddComponent<MainTruckController>();
@@ -328,17 +325,17 @@ static class Scenes
 
 	static void RealisticCity(bool helicopter)
 	{
-		RealisticCityMainController mc = null;
+		var mc = O("MainController", null, true, "mainController").AddComponent<RealisticCityMainController>();
 		var day = new Material("DaySkyBox");
 		var night = new Material("NightSkyBox");
-		GameObject canvas = LevelScene<RealisticCityMainController>(helicopter ? 5 : 10, () => Levels<LevelR, Fire1, parkingpointR>(helicopter ? 5 : 10, (level, i) =>
+		GameObject canvas = LevelScene(mc, Levels<LevelR, Fire1, parkingpointR>(helicopter ? 5 : 10, (level, i) =>
 		{
 			level.TruckMission = !helicopter;
 			level.HelicopterMission = helicopter;
 			level.Night = i % 2 == 0;
 			level.DaySkyBox = day;
 			level.NightSkyBox = night;
-		}), c => (mc = c).GamePlayButtonClick);
+		}), mc.GamePlayButtonClick);
 		var city = mc.gameObject.AddComponent<RealisticCityController>();
 		city.TruckSpawner = O("TruckSpawner", null, false);
 		GameObject truck = Vehicle("Truck", city.TruckSpawner);
