@@ -13,9 +13,15 @@ namespace UnityEngine
 	{
 		static string Path { get { return Environment.GetEnvironmentVariable("PLAYERPREFS_FILE") ?? "playerprefs.txt"; } }
 
+		static string loadedPath;
+		static Dictionary<string, int> values;
+
+		/// <summary>Reads the file once for each path; every change is written back at once.</summary>
 		static Dictionary<string, int> Load()
 		{
-			var values = new Dictionary<string, int>();
+			if (Path == loadedPath) return values;
+			loadedPath = Path;
+			values = new Dictionary<string, int>();
 			if (File.Exists(Path))
 				foreach (string line in File.ReadAllLines(Path))
 				{
@@ -32,8 +38,7 @@ namespace UnityEngine
 
 		public static void SetInt(string key, int value)
 		{
-			Dictionary<string, int> values = Load();
-			values[key] = value;
+			Load()[key] = value;
 			File.WriteAllLines(Path, values.Select(p => p.Key + " " + p.Value.ToString(CultureInfo.InvariantCulture)));
 		}
 	}
