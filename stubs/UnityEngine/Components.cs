@@ -16,10 +16,9 @@ namespace UnityEngine
 	{
 		public float startSize = 1, startSpeed = 1, startLifetime = 1;
 		public bool enableEmission = true;
-		public bool isPlaying { get; private set; }
-		/// <summary>No particles are simulated, so there are none to clear.</summary>
+		/// <summary>No particles are simulated, so there are none to clear or start.</summary>
 		public void Clear() { }
-		public void Play() { isPlaying = true; }
+		public void Play() { }
 	}
 
 	public class EllipsoidParticleEmitter : Component
@@ -57,7 +56,7 @@ namespace UnityEngine
 		public GameObject gameObject { get; }
 	}
 
-	public enum ForceMode { Force, Impulse }
+	public enum ForceMode { Impulse }
 
 	public class Rigidbody : Component
 	{
@@ -65,10 +64,10 @@ namespace UnityEngine
 		public float mass = 1;
 		public bool isKinematic;
 
-		/// <summary>An impulse changes the velocity by force / mass; a force by that over one frame.</summary>
-		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
+		/// <summary>An impulse changes the velocity by force / mass.</summary>
+		public void AddForce(Vector3 force, ForceMode mode)
 		{
-			velocity = velocity + force * ((mode == ForceMode.Impulse ? 1 : Time.deltaTime) / mass);
+			velocity = velocity + force / mass;
 		}
 
 		/// <summary>
