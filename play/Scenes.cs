@@ -277,7 +277,8 @@ static class Scenes
 		views.playerCamera = camera;
 		views.positions = new[] { At(O("CameraView1", truck), 0, 4, -10), At(O("CameraView2", truck), 8, 4, 0), At(O("CameraView3", truck), -8, 4, 0), At(O("CameraView4", truck), 0, 12, 2) };
 		Btn("camera", canvas, b => views.cameraButtonClick());
-		O("Arrow", truck).AddComponent<ArrowScript>().destination = At(O("Destination", null, true, "AD"), 50, 0, 50);
+		O("Arrow", truck).AddComponent<ArrowScript>();
+		At(O("Destination", null, true, "AD"), 50, 0, 50);
 		GameObject bomb = At(O("Bomb"), 20, 0, 20);
 		bomb.AddComponent<Collider>();
 		var blast = bomb.AddComponent<Blast>();
