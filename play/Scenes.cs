@@ -109,7 +109,8 @@ static class Scenes
 		levels.loadingPanel = O("loadingPanel", canvas, false);
 		m.levelSelectionPanelC = levels.levelPanelC = Panel("levelSelectionPanelC", canvas, click, "levelselectionpanelcback");
 		m.levelSelectionPanelR = levels.levelPanelR = Panel("levelSelectionPanelR", canvas, click, "levelselectionpanelrback");
-		m.levelSelectionPanelH = m.levelSelectionPanelHeli = Panel("levelSelectionPanelHeli", canvas, click, "levelselectionpanelrback");
+		m.levelSelectionPanelH = O("levelSelectionPanelH", canvas, false);
+		m.levelSelectionPanelHeli = Panel("levelSelectionPanelHeli", canvas, click, "levelselectionpanelrback");
 		levels.cartoonCityLevels = LevelButtons("cartoonCityLevels", m.levelSelectionPanelC, 15, levels.cartoonCityLevelsButtonClick);
 		levels.realisticCityLevels = LevelButtons("realisticCityLevels", m.levelSelectionPanelR, 10, levels.realisticCityLevelsButtonClick);
 		levels.helicopterCityLevels = LevelButtons("helicopterCityLevels", m.levelSelectionPanelHeli, 5, levels.helicopterCityLevelsButtonClick);

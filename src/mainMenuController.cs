@@ -310,9 +310,10 @@ public class mainMenuController : MonoBehaviour
 			CitySelectionPanel.SetActive (true);
 			break;
 		case "levelselectionpanelrback":
-			// This back button closes both the R and H panels.
+			// This back button closes the R, H and Heli panels.
 			levelSelectionPanelR.SetActive (false);
 			levelSelectionPanelH.SetActive (false);
+			levelSelectionPanelHeli.SetActive (false);
 			CitySelectionPanel.SetActive (true);
 			break;
 		case "lockedlevelok":

@@ -121,6 +121,8 @@ public class MenuTests
 		Assert.True(!Active("helicity/Lock") && Active("helicity/Text"));
 		Do("click helicity");
 		Assert.True(Active("levelSelectionPanelHeli") && !Active("CitySelectionPanel"));
+		Do("click levelSelectionPanelHeli/levelselectionpanelrback");
+		Assert.True(!Active("levelSelectionPanelHeli") && Active("CitySelectionPanel"));
 	}
 
 	[Fact]
