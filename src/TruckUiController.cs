@@ -30,6 +30,7 @@ public class TruckUiController : MonoBehaviour {
 		// The siren starts muted; when sound is enabled it is unmuted, so it plays from the start.
 		if (PlayerPrefs.GetInt (soundPrefs) == 0) {
 			truckSirenAudioSource.mute = false;
+			sirenIsOn = true;
 				carsoundOn ();
 		} else {
 			carsound ();

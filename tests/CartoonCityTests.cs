@@ -207,9 +207,9 @@ public class CartoonCityTests
 		Assert.False(Get<AudioSource>("Siren").mute || Get<AudioSource>("backgroundMusic").mute);
 		Assert.Equal(0.51f, Get<RCCCarControllerV2>("Truck").maxEngineSoundVolume);
 		Do("click siren");
-		Assert.False(Get<AudioSource>("Siren").mute);
-		Do("click siren");
 		Assert.True(Get<AudioSource>("Siren").mute);
+		Do("click siren");
+		Assert.False(Get<AudioSource>("Siren").mute);
 	}
 
 	[Fact]
