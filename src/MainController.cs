@@ -118,8 +118,6 @@ public partial class MainController : MonoBehaviour
         // stopped.
         calculatingStarsFunc();
 
-        int a = PlayerPrefs.GetInt(CoinsPrefs);
-
         // Every call shows and stores 200 more coins, replays included.
         CoinsText.text = System.Convert.ToString(PlayerPrefs.GetInt(CoinsPrefs) + 200);
 
@@ -129,18 +127,17 @@ public partial class MainController : MonoBehaviour
 
     void calculatingStarsFunc()
     {
-        int a = PlayerPrefs.GetInt(remainingHealth);
-        int b = PlayerPrefs.GetInt(calculatingTimePrefs);
+        int timeLeftPercent = PlayerPrefs.GetInt(calculatingTimePrefs);
 
         int stars;
 
         // The value is percent of level time left: 50 or more gives 3 stars, 30 to 49 gives 2, and
         // anything lower gives 1.
-        if (b >= 50)
+        if (timeLeftPercent >= 50)
         {
             stars = 3;
         }
-        else if (b >= 30 && b <50)
+        else if (timeLeftPercent >= 30 && timeLeftPercent <50)
         {
             stars = 2;
         }
@@ -151,12 +148,12 @@ public partial class MainController : MonoBehaviour
 
         Debug.Log(stars);
 
-        int v;
+        int starSlot;
 
         // Levels are numbered from 1, while star slots start at 0.
-        v = loadedLevelNo - 1;
+        starSlot = loadedLevelNo - 1;
 
-        PlayerPrefs.SetInt(levelstarspreferences + v, stars);
+        PlayerPrefs.SetInt(levelstarspreferences + starSlot, stars);
     }
 
     public void showLevelFailedDialogue()
@@ -227,12 +224,10 @@ public partial class MainController : MonoBehaviour
                 timeroff = false;
                 // Percent of time left: 30 s remaining of 60 gives 50, which earns 3 stars.
                 // Convert.ToInt32 rounds, so 49.6 becomes 50.
-                float TMpec =currentLevelTimer/ LevelTime;
-                TMpec *= 100;
+                float timeLeftPercent = currentLevelTimer / LevelTime;
+                timeLeftPercent *= 100;
 
-                int xxv = System.Convert.ToInt32(TMpec);
-
-                PlayerPrefs.SetInt(calculatingTimePrefs, xxv);
+                PlayerPrefs.SetInt(calculatingTimePrefs, System.Convert.ToInt32(timeLeftPercent));
             }
 
             levelTimerText.gameObject.SetActive(false);

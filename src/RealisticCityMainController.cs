@@ -114,21 +114,20 @@ public class RealisticCityMainController : MonoBehaviour {
 	/// to the track picked by the flag.
 	/// </summary>
 	private void calculatingStarsFunc(){
-		int finalhealth = PlayerPrefs.GetInt (remainingHealth);
-		int remainingtime = PlayerPrefs.GetInt (calculatingTimePrefs);
+		int timeLeftPercent = PlayerPrefs.GetInt (calculatingTimePrefs);
 		int finalstars;
-		if (remainingtime>=50) {
+		if (timeLeftPercent>=50) {
 			finalstars = 3;
-		} else if (remainingtime >= 30 && remainingtime < 50) {
+		} else if (timeLeftPercent >= 30 && timeLeftPercent < 50) {
 			finalstars = 2;
 		} else {
 			finalstars=1;
 		}
-		int x = loadedLevelNo-1;
+		int starSlot = loadedLevelNo-1;
 		if (PlayerPrefs.GetInt (helicopterLevelLoadPrefs) == 1) {
-			PlayerPrefs.SetInt (levelstarspreferencesHelicopter + x, finalstars);
+			PlayerPrefs.SetInt (levelstarspreferencesHelicopter + starSlot, finalstars);
 		} else if (PlayerPrefs.GetInt (helicopterLevelLoadPrefs) == 0) {
-			PlayerPrefs.SetInt (levelstarspreferencesRealistic + x, finalstars);
+			PlayerPrefs.SetInt (levelstarspreferencesRealistic + starSlot, finalstars);
 		}
 	}
 	private void countDownTimer(){
@@ -148,10 +147,9 @@ public class RealisticCityMainController : MonoBehaviour {
 				}
 				timeroff = false;
 				// Worked example: 20 s left of a 100 s limit gives 20 percent, which is 1 star.
-				float currenttimepercent = ((currentLevelTimer / LevelTime));
-				currenttimepercent = currenttimepercent * 100;
-				int remainingseconds = Convert.ToInt32 (currenttimepercent);
-				PlayerPrefs.SetInt (calculatingTimePrefs, remainingseconds);
+				float timeLeftPercent = currentLevelTimer / LevelTime;
+				timeLeftPercent = timeLeftPercent * 100;
+				PlayerPrefs.SetInt (calculatingTimePrefs, Convert.ToInt32 (timeLeftPercent));
 			}
 			levelTimerText.gameObject.SetActive (false);
 			fireExtinguishedImage.SetActive (true);
