@@ -108,12 +108,12 @@ public class mainMenuController : MonoBehaviour
 		// "CARTOONCITYSTARSPREFS14".
 		for(i = 0 ; i < 15 ; i++ )
 		{
-			int temp = PlayerPrefs.GetInt (levelstarspreferences + i.ToString ());
-			int temp1 = PlayerPrefs.GetInt (levelstarspreferencesRealistic + i.ToString ());
-			int temp2 = PlayerPrefs.GetInt (levelstarspreferencesHelicopter + i.ToString ());
-			ref_Levels [i].GetComponent<StarProgress> ().ShowStars (temp);
-			ref_Levels_Realistic [i].GetComponent<StarProgress> ().ShowStars (temp1);
-			ref_Levels_Helicopter [i].GetComponent<StarProgress> ().ShowStars (temp2);
+			int cartoonStars = PlayerPrefs.GetInt (levelstarspreferences + i.ToString ());
+			int realisticStars = PlayerPrefs.GetInt (levelstarspreferencesRealistic + i.ToString ());
+			int helicopterStars = PlayerPrefs.GetInt (levelstarspreferencesHelicopter + i.ToString ());
+			ref_Levels [i].GetComponent<StarProgress> ().ShowStars (cartoonStars);
+			ref_Levels_Realistic [i].GetComponent<StarProgress> ().ShowStars (realisticStars);
+			ref_Levels_Helicopter [i].GetComponent<StarProgress> ().ShowStars (helicopterStars);
 		}
 	}
 	string MyEscapeURL (string url)
