@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 /// <summary>
-/// Switches the scene between truck and helicopter play and toggles the hose view. num is 0 when
+/// Switches the scene between truck and helicopter play and toggles the hose view. cameraView is 0 when
 /// the camera follows the vehicle and 1 when it is at the hose.
 /// </summary>
 public class RealisticCityController : MonoBehaviour {
@@ -18,7 +18,7 @@ public class RealisticCityController : MonoBehaviour {
 	public GameObject mainCamera;
 	public GameObject FireHose;
 	public GameObject TouchCanvas;
-		int num;
+		int cameraView;
 	// Use this for initialization
 	void Start () {
 		mainCamera.GetComponent<RCCCarCamera> ().enabled = true;
@@ -41,7 +41,7 @@ public class RealisticCityController : MonoBehaviour {
 			mainCamera.transform.parent = heliCopterMainCameraParent.transform;
 			mainCamera.transform.position = heliCopterMainCameraFollowingPosition.transform.position;
 			mainCamera.transform.rotation = heliCopterMainCameraFollowingPosition.transform.rotation;
-			num = 0;
+			cameraView = 0;
 
 	}
 	public void truckStartingFunction(){
@@ -56,13 +56,13 @@ public class RealisticCityController : MonoBehaviour {
 	/// from the hose mount.
 	/// </summary>
 	public void TruckFireHosebuttonClick(){
-		if (num == 0) {
+		if (cameraView == 0) {
 			mainCamera.GetComponent<RCCCarCamera> ().enabled = false;
 			mainCamera.transform.parent = fireTruckWaterHosePosition.transform;
 			mainCamera.transform.position = fireTruckWaterHosePosition.transform.position;
 			FireHose.SetActive (true);
 			TouchCanvas.SetActive (true);
-			num = 1;
+			cameraView = 1;
 
 		} else {
 			TouchCanvas.SetActive (false);
@@ -72,11 +72,11 @@ public class RealisticCityController : MonoBehaviour {
 			// visible.
 			TouchCanvas.SetActive (true);
 			mainCamera.transform.parent = null;
-			num = 0;
+			cameraView = 0;
 		}
 	}
 	public void HeliCopterFireHosebuttonClick(){
-		if (num == 0) {
+		if (cameraView == 0) {
 			// Kinematic keeps the helicopter still while the camera is at the hose.
 			helicopterGameObject.GetComponent<Rigidbody> ().isKinematic = true;
 			mainCamera.GetComponent<RCCCarCamera> ().enabled = false;
@@ -84,7 +84,7 @@ public class RealisticCityController : MonoBehaviour {
 			mainCamera.transform.position = heliCopterWaterHosePosition.transform.position;
 			FireHose.SetActive (true);
 			TouchCanvas.SetActive (true);
-			num = 1;
+			cameraView = 1;
 		} else {
 			TouchCanvas.SetActive (false);
 			FireHose.SetActive (false);
@@ -93,7 +93,7 @@ public class RealisticCityController : MonoBehaviour {
 			mainCamera.transform.parent = heliCopterMainCameraParent.transform;
 			mainCamera.transform.position = heliCopterMainCameraFollowingPosition.transform.position;
 			mainCamera.transform.rotation = heliCopterMainCameraFollowingPosition.transform.rotation;
-			num = 0;
+			cameraView = 0;
 		}
 	}
 
