@@ -40,7 +40,7 @@ public partial class MainController : MonoBehaviour
     /// Starts true and is cleared on the first unlock, so one scene visit unlocks at most one
     /// level.
     /// </summary>
-    private bool levelCompleted = true;
+    private bool canUnlock = true;
     private bool counterStopped;
     int LevelTime;
    
@@ -96,7 +96,7 @@ public partial class MainController : MonoBehaviour
 
             }
 
-            if (levelCompleted == true)
+            if (canUnlock == true)
             {
                 PlayerPrefs.SetInt(unlockedLevelNo, PlayerPrefs.GetInt(unlockedLevelNo) + 1);
                 // Capped at the 15 levels, so the menu never unlocks more buttons than it has.
@@ -106,7 +106,7 @@ public partial class MainController : MonoBehaviour
                 }
                 Debug.Log(PlayerPrefs.GetInt(unlockedLevelNo));
 
-                levelCompleted = false;
+                canUnlock = false;
                 addsGameObject.gameObject.GetComponent<Demo>().Passlevelads();
 
             }

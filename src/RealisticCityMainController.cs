@@ -42,7 +42,7 @@ public class RealisticCityMainController : MonoBehaviour {
 
 
 	private float currentLevelTimer;
-	private bool levelCompleted=true;
+	private bool canUnlock=true;
 	private bool startTimer;
 	private bool timeroff = true;
 
@@ -68,20 +68,20 @@ public class RealisticCityMainController : MonoBehaviour {
 		// A flag value other than 0 or 1 unlocks nothing but still awards coins.
 		if (PlayerPrefs.GetInt (helicopterLevelLoadPrefs) == 0) {
 			// Truck levels cap at 10 unlocked; helicopter levels cap at 5.
-			if (PlayerPrefs.GetInt (unlockedLevelNoR) == loadedLevelNo && levelCompleted) {
+			if (PlayerPrefs.GetInt (unlockedLevelNoR) == loadedLevelNo && canUnlock) {
 				PlayerPrefs.SetInt (unlockedLevelNoR, PlayerPrefs.GetInt (unlockedLevelNoR) + 1);
 				if (PlayerPrefs.GetInt (unlockedLevelNoR) >= 10) {
 					PlayerPrefs.SetInt (unlockedLevelNoR, 10);
 				}
-				levelCompleted = false;
+				canUnlock = false;
 			}
 		} else if (PlayerPrefs.GetInt (helicopterLevelLoadPrefs) == 1) {
-			if (PlayerPrefs.GetInt (unlockedLevelNoH) == loadedLevelNo && levelCompleted) {
+			if (PlayerPrefs.GetInt (unlockedLevelNoH) == loadedLevelNo && canUnlock) {
 				PlayerPrefs.SetInt (unlockedLevelNoH, PlayerPrefs.GetInt (unlockedLevelNoH) + 1);
 				if (PlayerPrefs.GetInt (unlockedLevelNoH) >= 5) {
 					PlayerPrefs.SetInt (unlockedLevelNoH, 5);
 				}
-				levelCompleted = false;
+				canUnlock = false;
 			}
 		}
 		calculatingStarsFunc ();
